@@ -40,9 +40,9 @@ public class MainUI : MonoBehaviour
     {
         levelSelector.ClearOptions();
         var options = new List<string>();
-        // The bound is inclusive, so N build scenes give N + 1 options. Option i is passed to
-        // LoadScene as build index i, and option 0, "Select", maps to scene 0.
-        for (int i = 0; i <= SceneManager.sceneCountInBuildSettings; i++)
+        // N build scenes give N options. Option i is passed to LoadScene as build index i, and
+        // option 0, "Select", maps to scene 0.
+        for (int i = 0; i < SceneManager.sceneCountInBuildSettings; i++)
         {
             if (i == 0)
                 options.Add("Select");

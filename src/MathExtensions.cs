@@ -15,4 +15,17 @@ public static class MathExtensions
 	{
 		return !AlmostEquals(a, b, threshold);
 	}
+
+	/// <summary>
+	/// The summed length of the path's segments, e.g. (0,0,0), (3,0,0), (3,0,4) gives 7.
+	/// </summary>
+	public static float GetLength(this Vector3[] path)
+	{
+		var length = 0f;
+		for (int i = 1; i < path.Length; i++)
+		{
+			length += Vector3.Distance(path[i - 1], path[i]);
+		}
+		return length;
+	}
 }

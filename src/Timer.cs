@@ -22,8 +22,8 @@ public class Timer
     }
 
     /// <summary>
-    /// Time builds up only while use is true. mTime is not cleared on firing, so onDone runs on
-    /// every call after the interval is reached until Reset.
+    /// Time builds up only while use is true. mTime is cleared on firing, so onDone runs once
+    /// every interval.
     /// </summary>
     public void Update(float delta, Action onDone)
     {
@@ -33,6 +33,7 @@ public class Timer
 
         if (interval <= mTime)
         {
+            Reset();
             onDone();
         }
     }

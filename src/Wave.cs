@@ -164,9 +164,8 @@ public class Wave : MonoBehaviour
         MaxLiveDuration = maxWaveLiveDuration;
         RemainingLiveDuration = MaxLiveDuration;
         WaveWidth = 2 * Mathf.PI * distanceFromOrigin * angleOfWave / 360;
-        // Unlike CalculateWaveSegmentWidth, this divides by the count rather than the count minus
-        // one, so segments start closer together than the later spacing.
-        WaveSegmentWidth = WaveWidth / initialWaveSegmentCount;
+        // Like the later spacing, n segments leave n-1 gaps, so the first fan spans angleOfWave.
+        CalculateWaveSegmentWidth(initialWaveSegmentCount);
         centerOffset = (initialWaveSegmentCount - 1) / 2.0f;
 
         // With no segments the wave stays Uninitialized, so Update never ages or removes it.

@@ -131,5 +131,6 @@ public class WaveMeshGenerator : BaseMeshGenerator
         mMesh.triangles = tris;
         mMesh.uv = uvs;
         mMesh.colors = vertexColors;
+        mMesh.normals = normals;
     }
 }

@@ -87,6 +87,8 @@ public class WaveSpawnPointsManager : MonoBehaviour
 
     private void InputManager_OnWaveDirection(Vector3 obj)
     {
+        if (CurrentlySelectedSpawnpoint)
+            CurrentlySelectedSpawnpoint.AdjustDirection(obj);
     }
 
     private void InputManager_OnWaveDirectionScreenPoint(Vector3 screenPoint)

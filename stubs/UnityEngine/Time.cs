@@ -1,0 +1,7 @@
+// Stand-in for the Unity engine: the length of the running frame.
+namespace UnityEngine;
+
+public static class Time
+{
+    public static float deltaTime { get; internal set; }
+}
