@@ -25,7 +25,6 @@ public class GameManager : Singleton<GameManager>
     public int ObjectiveTarget { get; private set; }
 
     int mRollingWaves;
-    bool mGameOver;
 
     protected override void Awake()
     {
@@ -52,9 +51,9 @@ public class GameManager : Singleton<GameManager>
     {
         mRollingWaves--;
 
-        if (!HasWaves && mRollingWaves <= 0 && ObjectiveValue < ObjectiveTarget && !mGameOver)
+        // Only the death of the last wave can meet this, so the game is over once.
+        if (!HasWaves && mRollingWaves <= 0 && ObjectiveValue < ObjectiveTarget)
         {
-            mGameOver = true;
             if (OnGameOver != null)
                 OnGameOver(objectiveType);
         }
