@@ -164,7 +164,7 @@ public class Wave : MonoBehaviour
         MaxLiveDuration = maxWaveLiveDuration;
         RemainingLiveDuration = MaxLiveDuration;
         WaveWidth = 2 * Mathf.PI * distanceFromOrigin * angleOfWave / 360;
-        // Like the later spacing, n segments leave n-1 gaps, so the first fan spans angleOfWave.
+        // Like the later spacing, n segments leave n-1 gaps, so the first fan spans about angleOfWave.
         CalculateWaveSegmentWidth(initialWaveSegmentCount);
         centerOffset = (initialWaveSegmentCount - 1) / 2.0f;
 
