@@ -20,6 +20,7 @@ public class LineExplosion : MonoBehaviour
     {
         mTimer = new Timer(true, time);
         mIntervalTimer = new Timer(true, interval);
+        mCurrentExplosionPosition = 0;
 
         // Explosion count is time divided by interval, truncated, e.g. 2 / 0.5 = 4. Spacing length
         // / (count - 1) puts the first at the start and the last at the end, e.g. length 9 gives

@@ -45,11 +45,11 @@ public class Obstacle : Destructable
             // Damaging by its own health destroys the outgoing pipe. The pipe arriving from the
             // previous obstacle takes explosion damage.
             connectorObject.Damage(connectorObject.health);
+        }
 
-            if (previousObstacle != null && previousObstacle.connectorObject != null)
-            {
-                previousObstacle.connectorObject.Damage(explosion.damage);
-            }
+        if (previousObstacle != null && previousObstacle.connectorObject != null)
+        {
+            previousObstacle.connectorObject.Damage(explosion.damage);
         }
 
         GameManager.Instance.ObstacleDestroyed(objectiveType);

@@ -72,6 +72,19 @@ public class DestructionTests
         Assert.True(Play.Find<Obstacle>("PowerPlantB").isDead);
         Play.Wait(0.2f);
         Assert.False(line);
+
+        // A line explosion started again runs its new path from the first position.
+        line = Factory.CreateLineExplosion(new[] { Vector3.zero, Vector3.right }, 1, 0.5f);
+        Play.Wait(0.6f);
+        line.Init(new[] { Vector3.forward, Vector3.forward * 2 }, 1, 0.5f);
+        Play.Wait(0.6f);
+        Assert.Contains(Effects("ExplosionSmall"), e => e.transform.position.ToString() == Vector3.forward.ToString());
+
+        // The last plant of the chain breaks the pipe arriving from the first with its blast.
+        Play.Level();
+        Play.Find<Obstacle>("PowerPlantB").Damage(50);
+        Play.Wait(0.6f);
+        Assert.True(Play.All<Pipe>().Single().isDead);
     }
 
     [Theory]
