@@ -42,11 +42,11 @@ public class Obstacle : Destructable
     {
         if (connectorObject != null)
         {
-            // Damaging by its own health destroys the outgoing pipe. The pipe arriving from the
-            // previous obstacle takes explosion damage.
+            // Damaging by its own health destroys the outgoing pipe.
             connectorObject.Damage(connectorObject.health);
         }
 
+        // The pipe arriving from the previous obstacle takes explosion damage.
         if (previousObstacle != null && previousObstacle.connectorObject != null)
         {
             previousObstacle.connectorObject.Damage(explosion.damage);
