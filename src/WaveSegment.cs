@@ -129,7 +129,7 @@ public class WaveSegment : MonoBehaviour
             if (destructable && !destructable.isDead)
             {
                 // Example: a strength of 0.7 deals 35 damage.
-                destructable.Damage((int)(CurrentStrength * 50));
+                destructable.Damage((int)(CurrentStrength * DAMAGE));
             }
 
             Obstacle obstacle = other.GetComponent<Obstacle>();
