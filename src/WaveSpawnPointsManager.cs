@@ -85,10 +85,10 @@ public class WaveSpawnPointsManager : MonoBehaviour
         }
     }
 
-    private void InputManager_OnWaveDirection(Vector3 obj)
+    private void InputManager_OnWaveDirection(Vector3 direction)
     {
         if (CurrentlySelectedSpawnpoint)
-            CurrentlySelectedSpawnpoint.AdjustDirection(obj);
+            CurrentlySelectedSpawnpoint.AdjustDirection(direction);
     }
 
     private void InputManager_OnWaveDirectionScreenPoint(Vector3 screenPoint)
