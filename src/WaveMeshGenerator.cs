@@ -36,7 +36,7 @@ public class WaveMeshGenerator : BaseMeshGenerator
         lifetime = 0;
     }
 
-    public void Updateorigin(Vector3 origin)
+    public void UpdateOrigin(Vector3 origin)
     {
         mOrigin = origin;
     }
