@@ -127,7 +127,7 @@ public class WaveSpawnPoint : MonoBehaviour
     void AdjustRadialImageToCurrentStrength()
     {
         // The added 0.1 keeps the image visible even when strength is zero.
-        float goalScale = (0.1f) + currentWaveStrength;
+        float goalScale = 0.1f + currentWaveStrength;
         radialAimImage.transform.localScale = new Vector3(goalScale, goalScale, goalScale);
     }
 }
